@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Assets.HighlightDanger.Code
+{
+    /// <summary>
+    /// Empty marker component with no data or behaviour.
+    /// </summary>
+    public class DANGER : MonoBehaviour
+    {
+    }
+}

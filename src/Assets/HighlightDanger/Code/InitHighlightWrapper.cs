@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace Assets.HighlightDanger.Code
+{
+    public class InitHighlightWrapper : MonoBehaviour
+    {
+        public void InitializeHighlightWrapper()
+        {
+        }
+    }
+}
