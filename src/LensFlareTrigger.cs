@@ -27,7 +27,7 @@ public class LensFlareTrigger : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        if (collision.gameObject.CompareTag("Player")) {
+        if (collision.gameObject.CompareTag("Player") && flareAllowed) {
             // The roll is 0..100, so chanceOfFlare acts as a percent per player entry. 25 gives
             // about one flare in four.
             float c = Random.Range(0, 100f);

@@ -6,6 +6,7 @@ namespace Assets.HighlightDanger.Code
     {
         public void InitializeHighlightWrapper()
         {
+            this.GetComponent<InitHighlight>().INITIALIZE(new Scripts.Statistics.DataBank());
         }
     }
 }

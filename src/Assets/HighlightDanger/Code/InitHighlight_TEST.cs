@@ -19,6 +19,7 @@ namespace Assets.HighlightDanger.Code
             var gameobjectsToHighlight = GameObject.FindGameObjectsWithTag("DANGER");
             foreach (var item in gameobjectsToHighlight)
             {
+                highlightPrefab.InstantiateHighlightDanger(item.transform, item.GetComponent<DangerHighlightEffectColor>());
             }
 
             // The filter keeps only objects that carry InitializeMeIngame. Each one is initialized
