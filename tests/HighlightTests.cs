@@ -65,7 +65,6 @@ namespace Tests
             var found = HighlightOn(Tile(new Mesh { name = "Rock", isReadable = false }));
             var missing = HighlightOn(Tile(new Mesh { name = "Lava", isReadable = false }));
 
-
             Assert.Same(Resources.Load<Mesh>("Meshes/Rock"), EmitterOf(found));
             Assert.False(missing.wasInitializedFine);
         }
