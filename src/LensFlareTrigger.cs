@@ -10,6 +10,7 @@ public class LensFlareTrigger : MonoBehaviour
     public float lengthOfFlare;
     public float lightPower;
     private LensFlare flare;
+    private float flareBrightness;
     
     void Start()
     {
@@ -22,6 +23,7 @@ public class LensFlareTrigger : MonoBehaviour
         // The light starts off and dark until a flare sets it to lightPower.
         _light.intensity = 0;
         flare = _light.GetComponent<LensFlare>();
+        flareBrightness = flare.brightness;
         _light.gameObject.SetActive(false);
     }
 
@@ -41,6 +43,7 @@ public class LensFlareTrigger : MonoBehaviour
     {
         _light.gameObject.SetActive(true);
         _light.intensity = lightPower;
+        flare.brightness = flareBrightness;
         yield return new WaitForSeconds(lengthOfFlare);
         StartCoroutine(DimFlare());
     }

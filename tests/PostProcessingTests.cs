@@ -85,6 +85,9 @@ namespace Tests
             Time.Advance(1);
             Time.Advance(0.5f);
             Assert.Equal(0, flare.brightness);
+
+            trigger.gameObject.SendMessage("OnTriggerEnter2D", Collider("Player"));
+            Assert.Equal(1, flare.brightness);
         }
 
         [Fact]
