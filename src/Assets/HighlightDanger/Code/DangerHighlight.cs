@@ -19,8 +19,7 @@ namespace Assets.HighlightDanger.Code
             // Shared by all instances and created on first use, so the name lookup below never
             // meets a null dictionary.
             if (LoadedAdditionalMeshes == null)
-                LoadedAdditionalMeshes = new System.Collections.Generic.Dictionary<string, Mesh>()
-;
+                LoadedAdditionalMeshes = new System.Collections.Generic.Dictionary<string, Mesh>();
             this.system = this.GetComponent<ParticleSystem>();
             // A mesh already set on the prefab's shape module is kept.
             if (this.system.shape.mesh == null)
@@ -60,7 +59,6 @@ namespace Assets.HighlightDanger.Code
                     // MeshFilter.mesh returns an instance whose name ends in " Instance";
                     // stripping it gives the asset name.
                     var meshName = tileMeshFilter.mesh.name.Replace(" Instance", string.Empty);
-                    Mesh mesh = null;
 
                     if (!LoadedAdditionalMeshes.ContainsKey(meshName))
                     {
@@ -70,7 +68,7 @@ namespace Assets.HighlightDanger.Code
                     }
                     // Throws when no resource was found; the catch then marks the highlight as
                     // failed.
-                    mesh = LoadedAdditionalMeshes[meshName];
+                    var mesh = LoadedAdditionalMeshes[meshName];
                     var shape = this.system.shape;
                     shape.mesh = mesh;
                 }
