@@ -8,7 +8,7 @@ namespace Assets.HighlightDanger.Code
         /// Returns an inactive copy of prototype under parent, or null for a null prototype. The
         /// parent's HighlightDangerSaver shows it when visible.
         /// </summary>
-        public static GameObject InstantiateHighlightDanger(this GameObject prototype, Transform parent, DangerHighlightEffectColor cg)
+        public static GameObject InstantiateHighlightDanger(this GameObject prototype, Transform parent, DangerHighlightEffectColor effectColor)
         {
             if (prototype == null)
                 return null;
@@ -39,9 +39,9 @@ namespace Assets.HighlightDanger.Code
             }
 
             // The colour is set after Initialize, which assigns the particle system.
-            if (cg != null)
+            if (effectColor != null)
             {
-                highlightInstance.GetComponent<DangerHighlight>().SetHighlightColor(cg.HighlightColor);
+                highlightInstance.GetComponent<DangerHighlight>().SetHighlightColor(effectColor.HighlightColor);
             }
 
             // Runs after the instance is parented, so the saver can find it as a tagged child.
